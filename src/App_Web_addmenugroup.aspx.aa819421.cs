@@ -258,7 +258,7 @@ namespace ASP {
                 page = Request.QueryString.Get("page").ToString();
             }
             string intMenuGroupID = "";
-            string intProductLevelId = "";
+            string intProductLevelId = "0";
             string strMenuGroupName_0 = "";
             string strMenuGroupName_1 = "";
             string strMenuGroupName_2 = "";
@@ -276,7 +276,7 @@ namespace ASP {
             intMenuGroupType = this.ddListMenuGroupType.SelectedValue;
             intMenuGroupOrdering = this.txtGroupOrder.Text;
             // Convert.ToInt32 throws FormatException on non-numeric text in the ID or order box. A
-            // missing productLevelId stays "", which converts to 0.
+            // missing productLevelId stays "0", so the group is saved with level 0.
             menuGroupModel.MenuGroupID = System.Convert.ToInt32(intMenuGroupID);
             menuGroupModel.ProductLevelID = System.Convert.ToInt32(intProductLevelId);
             menuGroupModel.MenuGroupName_0 = strMenuGroupName_0;
