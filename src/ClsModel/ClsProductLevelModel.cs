@@ -1,0 +1,9 @@
+namespace ClsModel {
+    
+    
+    /// <summary>
+    /// The page only constructs this; product levels are kept by the rest of the back office.
+    /// </summary>
+    public class ClsProductLevelModel {
+    }
+}
