@@ -17,14 +17,13 @@ stop() {
 }
 
 start() {
-    if ! command -v fastcgi-mono-server4 nginx mariadbd >/dev/null || [ ! -f /usr/lib/mono/4.5/Facades/netstandard.dll ]; then
+    # MariaDB is stopped by "stop" only when it was not running before, even if its install started it.
+    pgrep -x mariadbd >/dev/null || touch logs/mariadb.started
+    if ! dpkg -s mono-devel mono-fastcgi-server4 nginx-light mariadb-server >/dev/null 2>&1; then
         apt-get update >logs/apt.log 2>&1
         DEBIAN_FRONTEND=noninteractive apt-get install -y mono-devel mono-fastcgi-server4 nginx-light mariadb-server >>logs/apt.log 2>&1
     fi
-    if ! mariadb-admin ping >/dev/null 2>&1; then
-        service mariadb start >logs/mariadb.log 2>&1
-        touch logs/mariadb.started
-    fi
+    mariadb-admin ping >/dev/null 2>&1 || service mariadb start >logs/mariadb.log 2>&1
     until mariadb-admin ping >/dev/null 2>&1; do sleep 1; done
     mariadb <src/App_Data/schema.sql
     dotnet build src
