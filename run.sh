@@ -30,12 +30,13 @@ start() {
     stop_web
     setsid fastcgi-mono-server4 /applications=/:"$PWD"/src/ /socket=tcp:127.0.0.1:9000 >logs/fastcgi.log 2>&1 </dev/null &
     echo $! >logs/fastcgi.pid
+    until (echo >/dev/tcp/127.0.0.1/9000) 2>/dev/null; do sleep 1; done
     $NGINX >logs/nginx.log 2>&1 </dev/null
     echo "http://127.0.0.1:8080/MenuGroupSetting/addMenuGroup.aspx?page=add&productLevelId=3"
 }
 
 case "$1" in
     stop) stop ;;
-    test) start; trap stop EXIT; dotnet test tests ;;
+    test) trap stop EXIT; start; dotnet test tests ;;
     *) start ;;
 esac
