@@ -122,6 +122,13 @@ namespace ASP {
         }
         
         /// <summary>
+        /// Gives back the connection that connectDB opened for this request.
+        /// </summary>
+        protected void Page_Unload(object sender, System.EventArgs e) {
+            conn.Close();
+        }
+        
+        /// <summary>
         /// The language, the database connection and the labels are set up on every request,
         /// including postbacks. Only the field values are loaded on the first request, so a
         /// postback keeps what the user typed.
