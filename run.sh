@@ -7,7 +7,10 @@ mkdir -p logs
 NGINX="nginx -p $PWD/ -c nginx.conf"
 
 stop_web() {
-    if [ -f logs/fastcgi.pid ]; then kill "$(cat logs/fastcgi.pid)" 2>/dev/null || true; rm -f logs/fastcgi.pid; fi
+    if [ -f logs/fastcgi.pid ]; then
+        pid=$(cat logs/fastcgi.pid); kill "$pid" 2>/dev/null || true
+        while kill -0 "$pid" 2>/dev/null; do sleep 1; done; rm -f logs/fastcgi.pid
+    fi
     if [ -f logs/nginx.pid ]; then $NGINX -s stop 2>/dev/null || true; fi
 }
 
