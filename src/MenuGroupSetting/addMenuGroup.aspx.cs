@@ -86,7 +86,7 @@ namespace ASP {
                     int id = 0;
                     int productLevelId = 0;
                     if ((Request.QueryString.Get("page") != null)) {
-                        page = Request.QueryString.Get("page").ToString();
+                        page = Request.QueryString.Get("page");
                     }
                     // The id is read only in edit mode. In add mode it stays 0 and no lookup uses
                     // it.
@@ -170,7 +170,7 @@ namespace ASP {
                 arrMenuGroupType = this.arrMenuGroupTypeTh;
             }
             for (int i = 0; (i < arrMenuGroupType.Length); i = (i + 1)) {
-                this.ddListMenuGroupType.Items.Insert(i, arrMenuGroupType[i].ToString());
+                this.ddListMenuGroupType.Items.Insert(i, arrMenuGroupType[i]);
                 this.ddListMenuGroupType.Items[i].Value = System.Convert.ToString(i);
             }
             if ((page == "edit")) {
@@ -199,7 +199,7 @@ namespace ASP {
             System.Collections.Generic.List<ClsMenuGroupModel> menuGroupList = new System.Collections.Generic.List<ClsMenuGroupModel>();
             string page = "";
             if ((Request.QueryString.Get("page") != null)) {
-                page = Request.QueryString.Get("page").ToString();
+                page = Request.QueryString.Get("page");
             }
             string intMenuGroupID = "";
             string intProductLevelId = "0";
@@ -211,7 +211,7 @@ namespace ASP {
             // The server's local time at the moment of saving becomes the group's UpdateDate.
             System.DateTime dtUpdateDate = System.DateTime.Now;
             if ((Request.QueryString.Get("productLevelId") != null)) {
-                intProductLevelId = Request.QueryString.Get("productLevelId").ToString();
+                intProductLevelId = Request.QueryString.Get("productLevelId");
             }
             intMenuGroupID = this.txtMenuGroupID.Text;
             strMenuGroupName_0 = this.txtNameDefault.Text;
